@@ -1,5 +1,5 @@
-// Stand-in for Unity's UI and events (not on these machines), with only the members that the
-// game's scripts and its example host call.
+// Stand-in for Unity's UI, events and scene loading (not on these machines), with only the
+// members that the game's scripts and its example host call.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -13,8 +13,8 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         readonly List<UnityAction<T0>> m_calls = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) { m_calls.Add(call); }
-        public void Invoke(T0 arg0) { m_calls.ForEach(call => call(arg0)); }
+        public void AddListener(UnityAction<T0> call) => m_calls.Add(call);
+        public void Invoke(T0 arg0) => m_calls.ForEach(call => call(arg0));
     }
 }
 
@@ -22,7 +22,7 @@ namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
     {
-        public RectTransform rectTransform { get { return (RectTransform)transform; } }
+        public RectTransform rectTransform => (RectTransform)transform;
     }
 
     public class Text : Graphic
@@ -42,7 +42,7 @@ namespace UnityEngine.UI
 
         public float value
         {
-            get { return m_value; }
+            get => m_value;
             set { if (m_value != value) { m_value = value; onValueChanged.Invoke(value); } }
         }
     }
@@ -57,14 +57,13 @@ namespace UnityEngine.UI
         // Switching one on switches the others of its group off.
         public bool isOn
         {
-            get { return m_isOn; }
+            get => m_isOn;
             set
             {
                 m_isOn = value;
-                if (value && group != null)
-                    foreach (Toggle other in group.gameObject.GetComponentsInChildren<Toggle>())
-                        if (other.group == group && other != this)
-                            other.isOn = false;
+                foreach (Toggle other in value && group != null ? group.gameObject.GetComponentsInChildren<Toggle>() : new Toggle[0])
+                    if (other.group == group && other != this)
+                        other.isOn = false;
             }
         }
     }
