@@ -213,9 +213,10 @@ public class VNUIManager : MonoBehaviour
             float fadeTime = fade.fadeTime;
             fade.enabled = true;
 
-            // Destruction is delayed by the fade time so the fade-out can finish. The key stays in
-            // the dictionary, so later lookups can hit a destroyed object.
+            // Destruction is delayed by the fade time so the fade-out can finish. The key is freed
+            // at once, so the character can be shown again.
             Destroy(m_CharDictionary[Key], fadeTime);
+            m_CharDictionary.Remove(Key);
 		}
 		else
 		{
