@@ -9,7 +9,7 @@ using UnityEngine.UI;
 // The start: does the engine's part for the VN scene. Each line of standard input calls a public
 // method of a live component ("StartSentence "Hello there" Alex"), moves a slider or switches a
 // toggle ("set Slot2 true"), or runs the frames for a while ("wait 2"); every other line runs one
-// frame. The screen is printed after each line.
+// frame. The screen, each active object with what it shows, is printed after each line.
 CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 VNScene.Load();
 string line;
@@ -71,7 +71,11 @@ static void Print()
 {
     foreach (GameObject go in Engine.SceneObjects())
     {
-        string shown = "";
+        string shown = "  " + go.name + ":";
+        for (Transform parent = go.transform.parent; parent != null; parent = parent.parent)
+        {
+            shown = "  " + shown;
+        }
         if (go.GetComponent<Text>() is Text text && text.text != "")
         {
             shown += " \"" + text.text.Replace("\n", "/") + "\"";
@@ -104,10 +108,7 @@ static void Print()
         {
             shown += $" volume {source.volume:0.##}";
         }
-        if (shown != "")
-        {
-            Console.WriteLine("  " + go.name + ":" + shown);
-        }
+        Console.WriteLine(shown);
     }
     Console.WriteLine("  full screen: " + Screen.fullScreen);
 }
