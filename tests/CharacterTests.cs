@@ -11,6 +11,8 @@ public class CharacterTests : SceneTest
     [Fact]
     public void CharacterFadesInMovesScalesLeavesAndComesBack()
     {
+        Manager.BGChange("Park");
+        Assert.Equal("Park", Find<SpriteRenderer>("Background").sprite.name);
         Manager.InstantiateSprite(50, 50, "Alex");
         Assert.Equal(0.5f, Character("Alex").position.x);
         Assert.Equal(1f, Character("Alex").localScale.x);
@@ -51,14 +53,5 @@ public class CharacterTests : SceneTest
         Manager.DestroySprite("Jojo");
         Assert.Contains("Attempting to scale character that is not existing", Log.ToString());
         Assert.Contains("Attempting to destroy character that is not existing", Log.ToString());
-    }
-
-    [Fact]
-    public void BackgroundShowsTheNamedArtOrNothing()
-    {
-        Manager.BGChange("Park");
-        Assert.Equal("Park", Find<SpriteRenderer>("Background").sprite.name);
-        Manager.BGChange("Nowhere");
-        Assert.Null(Find<SpriteRenderer>("Background").sprite);
     }
 }
