@@ -23,9 +23,9 @@ while ((line = Console.ReadLine()) != null)
         {
             Engine.Run(float.Parse(words[1]));
         }
-        else if (words.Length > 0)
+        else
         {
-            if (!(words[0] == "set" ? Set(words) : Call(words)))
+            if (words.Length > 0 && !(words[0] == "set" ? Set(words) : Call(words)))
             {
                 Console.WriteLine("Nothing known as: " + line);
             }
@@ -50,7 +50,11 @@ static bool Set(string[] words)
     {
         toggle.isOn = bool.Parse(words[2]);
     }
-    return target != null;
+    else
+    {
+        return false;
+    }
+    return true;
 }
 
 static bool Call(string[] words)
