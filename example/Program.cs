@@ -59,7 +59,7 @@ static bool Set(string[] words)
 
 static bool Call(string[] words)
 {
-    foreach (MonoBehaviour behaviour in Engine.SceneObjects().SelectMany(go => go.GetComponentsInChildren<MonoBehaviour>().Where(b => b.gameObject == go)))
+    foreach (MonoBehaviour behaviour in Engine.SceneObjects().SelectMany(go => go.GetComponents<MonoBehaviour>()))
     {
         MethodInfo method = behaviour.GetType().GetMethods().FirstOrDefault(m => m.Name == words[0] && m.GetParameters().Length == words.Length - 1);
         if (method != null)
@@ -96,7 +96,7 @@ static void Print()
         {
             shown += $" x {go.transform.position.x:0.##} scale {go.transform.localScale.x:0.##}";
         }
-        foreach (Tween tween in go.GetComponentsInChildren<Tween>().Where(t => t.gameObject == go && t.enabled))
+        foreach (Tween tween in go.GetComponents<Tween>().Where(tween => tween.enabled))
         {
             shown += " " + tween.GetType().Name + " running";
         }
@@ -108,7 +108,7 @@ static void Print()
         {
             shown += toggle.isOn ? " on" : " off";
         }
-        foreach (AudioSource source in go.GetComponentsInChildren<AudioSource>())
+        foreach (AudioSource source in go.GetComponents<AudioSource>())
         {
             shown += $" volume {source.volume:0.##}";
         }

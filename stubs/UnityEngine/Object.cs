@@ -137,12 +137,14 @@ public sealed class GameObject : Object
 
     public T GetComponent<T>() => (T)(object)m_components.Find(component => component is T);
 
+    public T[] GetComponents<T>() => m_components.FindAll(component => component is T).ConvertAll(component => (T)(object)component).ToArray();
+
     public T[] GetComponentsInChildren<T>()
     {
         var found = new List<T>();
         foreach (GameObject go in Hierarchy())
             if (go.activeInHierarchy)
-                found.AddRange(go.m_components.FindAll(component => component is T).ConvertAll(component => (T)(object)component));
+                found.AddRange(go.GetComponents<T>());
         return found.ToArray();
     }
 
