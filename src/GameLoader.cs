@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
 
@@ -21,19 +20,21 @@ namespace BELRENEXBase
             string json = File.ReadAllText(LocalPath.GameStatePath + BELRENEXBaseUtilities.GameStateFileName() + slot);
             using (JsonDocument document = JsonDocument.Parse(json))
             {
-                LoadedGame = (DictionaryExtended)Decode(document.RootElement, new DictionaryExtended());
+                LoadedGame = (DictionaryExtended)Decode(document.RootElement);
             }
         }
 
-        // Objects come back as Dictionary<string, object>, numbers as double, null as null.
-        static object Decode(JsonElement element, Dictionary<string, object> into)
+        // Objects come back as DictionaryExtended (a Dictionary<string, object>), numbers as
+        // double, null as null.
+        static object Decode(JsonElement element)
         {
             switch (element.ValueKind)
             {
                 case JsonValueKind.Object:
+                    DictionaryExtended into = new DictionaryExtended();
                     foreach (JsonProperty property in element.EnumerateObject())
                     {
-                        into.Add(property.Name, Decode(property.Value, new Dictionary<string, object>()));
+                        into.Add(property.Name, Decode(property.Value));
                     }
                     return into;
                 case JsonValueKind.Number:
