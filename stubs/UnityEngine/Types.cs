@@ -87,7 +87,10 @@ public static class PlayerPrefs
                 s_file = file;
                 s_values = new Dictionary<string, float>();
                 foreach (string line in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
-                    s_values[line.Substring(0, line.LastIndexOf('='))] = float.Parse(line.Substring(line.LastIndexOf('=') + 1), CultureInfo.InvariantCulture);
+                {
+                    int split = line.LastIndexOf('=');
+                    s_values[line.Substring(0, split)] = float.Parse(line.Substring(split + 1), CultureInfo.InvariantCulture);
+                }
             }
             return s_values;
         }
