@@ -190,7 +190,7 @@ public class VNUIManager : MonoBehaviour
 		posValue = Mathf.Clamp (pos, -100, 100) * 0.01f;
 		sizeValue = Mathf.Clamp (size, 0, 100) * 0.02f;
 
-        GameObject tempObject = (GameObject)Instantiate (CharSprite, new Vector3 (posValue, -1.0f, 0), Quaternion.identity);
+        GameObject tempObject = Instantiate (CharSprite, new Vector3 (posValue, -1.0f, 0), Quaternion.identity);
 		tempObject.transform.localScale =  new Vector2(sizeValue,sizeValue);
 		// Add throws if the key is already on screen; a character must be destroyed before being
 		// shown again.
@@ -345,24 +345,24 @@ public class VNUIManager : MonoBehaviour
 
     public void SaveGamePanel()
     {
-         GameObject tempPanel = (GameObject)Instantiate(m_VNSaveLoadPanel, new Vector2(0, 0), Quaternion.identity);
+         GameObject tempPanel = Instantiate(m_VNSaveLoadPanel, new Vector2(0, 0), Quaternion.identity);
          tempPanel.GetComponent<VNSaveLoadHandler>().m_loadEnabled = false;
      
     }
 
     public void LoadGamePanel()
     {
-        GameObject tempPanel = (GameObject)Instantiate(m_VNSaveLoadPanel, new Vector2(0, 0), Quaternion.identity);
+        GameObject tempPanel = Instantiate(m_VNSaveLoadPanel, new Vector2(0, 0), Quaternion.identity);
         tempPanel.GetComponent<VNSaveLoadHandler>().m_loadEnabled = true;
     }
     public void BacklogPanel()
     {
-        GameObject tempPanel = (GameObject)Instantiate(m_VNBacklogPanel, new Vector2(0, 0), Quaternion.identity);
+        GameObject tempPanel = Instantiate(m_VNBacklogPanel, new Vector2(0, 0), Quaternion.identity);
     }
 
     public void OptionsPanel()
     {
-        GameObject tempPanel = (GameObject)Instantiate(m_VNOptionsPanel, new Vector2(0, 0), Quaternion.identity);
+        GameObject tempPanel = Instantiate(m_VNOptionsPanel, new Vector2(0, 0), Quaternion.identity);
     }
 
     //Saving Dictionary for easy serialization
@@ -447,7 +447,7 @@ public class VNUIManager : MonoBehaviour
             // any numeric type.
             float characterPos = float.Parse(characterInfo["pos"].ToString());
             float characterScale = float.Parse(characterInfo["scale"].ToString());
-            GameObject tempObject = (GameObject)Instantiate(CharSprite, new Vector3(characterPos, -1.0f, 0), Quaternion.identity);
+            GameObject tempObject = Instantiate(CharSprite, new Vector3(characterPos, -1.0f, 0), Quaternion.identity);
             tempObject.transform.localScale = new Vector2(characterScale, characterScale);
             // Characters are added to the current dictionary without clearing it; a key already
             // present throws.
