@@ -45,15 +45,13 @@ public class VNSaveLoadHandler : MonoBehaviour
 		// in.
 		yield return new WaitForSeconds (0.01f);
 
-		Toggle[] RadioButtons =  new Toggle[4];
-		RadioButtons = gameObject.GetComponentsInChildren <Toggle>();
+		Toggle[] RadioButtons = gameObject.GetComponentsInChildren <Toggle>();
 		// Slot files are looked up by child index i, while the label shows the toggle's
 		// QuestionButton id, so the two numbering schemes are expected to match.
 		for (int i = 0; i < RadioButtons.Length; i++) { 
 			
 			string localPath = LocalPath.GameStatePath;
 
-		string path = localPath + BELRENEXBase.BELRENEXBaseUtilities.GameStateFileName () + i.ToString ();
 		if(BELRENEXBase.BELRENEXBaseUtilities.CheckForExists(localPath ,BELRENEXBase.BELRENEXBaseUtilities.GameStateFileName () + i.ToString())){
 		
 				int radioButtonID = RadioButtons[i].GetComponent<QuestionButton>().id;
@@ -73,15 +71,13 @@ public class VNSaveLoadHandler : MonoBehaviour
 
 	public void LoadGame(){
 
-			Toggle[] RadioButtons =  new Toggle[4];
-			RadioButtons = gameObject.GetComponentsInChildren <Toggle>();
+			Toggle[] RadioButtons = gameObject.GetComponentsInChildren <Toggle>();
 			foreach(Toggle radioButton in RadioButtons){ 
 				
 				// Only the toggle that is on is acted upon; with no toggle on nothing is loaded.
 				if(radioButton.isOn){
 				int radioButtonID = radioButton.GetComponent<QuestionButton>().id;
 				string localPath = LocalPath.GameStatePath;
-				string path = localPath + BELRENEXBase.BELRENEXBaseUtilities.GameStateFileName () + radioButtonID.ToString ();
 				
 				// A slot with no save file is ignored silently.
 				if (BELRENEXBase.BELRENEXBaseUtilities.CheckForExists(localPath ,BELRENEXBase.BELRENEXBaseUtilities.GameStateFileName () + radioButtonID.ToString())) {
@@ -103,8 +99,7 @@ public class VNSaveLoadHandler : MonoBehaviour
 
 	public void SaveGame(){
 
-		Toggle[] RadioButtons =  new Toggle[4];
-		RadioButtons = gameObject.GetComponentsInChildren <Toggle>();
+		Toggle[] RadioButtons = gameObject.GetComponentsInChildren <Toggle>();
 		foreach(Toggle radioButton in RadioButtons){ 
 			
 			if(radioButton.isOn){

@@ -183,12 +183,10 @@ public class VNUIManager : MonoBehaviour
 	
 	public void InstantiateSprite(int pos,int size, string Key)
 	{
-		float posValue = 0f;
-        float sizeValue = 0f;
 		// Script positions -100..100 map to x -1..1; sizes 0..100 map to scale 0..2, e.g. size 50
 		// gives scale 1.
-		posValue = Mathf.Clamp (pos, -100, 100) * 0.01f;
-		sizeValue = Mathf.Clamp (size, 0, 100) * 0.02f;
+		float posValue = Mathf.Clamp (pos, -100, 100) * 0.01f;
+		float sizeValue = Mathf.Clamp (size, 0, 100) * 0.02f;
 
         GameObject tempObject = Instantiate (CharSprite, new Vector3 (posValue, -1.0f, 0), Quaternion.identity);
 		tempObject.transform.localScale =  new Vector2(sizeValue,sizeValue);
@@ -243,11 +241,10 @@ public class VNUIManager : MonoBehaviour
 
 	public void CharMove(string Key, float speed, int pos)
 	{
-        float posValue = 0;
 		// Speed is clamped to 0..1 and position to the same -1..1 range as InstantiateSprite. An
 		// unknown key throws.
 		float speedValue = Mathf.Clamp (speed, 0f, 1f);
-		posValue = Mathf.Clamp (pos, -100, 100) * 0.01f;
+		float posValue = Mathf.Clamp (pos, -100, 100) * 0.01f;
 
         TweenMove move = m_CharDictionary[Key].GetComponent<TweenMove>();
         move.objSpeed = speedValue;
@@ -357,12 +354,12 @@ public class VNUIManager : MonoBehaviour
     }
     public void BacklogPanel()
     {
-        GameObject tempPanel = Instantiate(m_VNBacklogPanel, new Vector2(0, 0), Quaternion.identity);
+        Instantiate(m_VNBacklogPanel, new Vector2(0, 0), Quaternion.identity);
     }
 
     public void OptionsPanel()
     {
-        GameObject tempPanel = Instantiate(m_VNOptionsPanel, new Vector2(0, 0), Quaternion.identity);
+        Instantiate(m_VNOptionsPanel, new Vector2(0, 0), Quaternion.identity);
     }
 
     //Saving Dictionary for easy serialization
@@ -437,12 +434,10 @@ public class VNUIManager : MonoBehaviour
         m_VNNameTag.text = info.Get<string>("VNName");
         string bgName = info.Get<string>("VNBg");
         m_VNSpriteBG.sprite = Resources.Load("Background/" + bgName, typeof(Sprite)) as Sprite;
-        Dictionary<string, object> objects = new Dictionary<string, object>();
-        objects = info.Get<Dictionary<string, object>>("VNCharacter");
+        Dictionary<string, object> objects = info.Get<Dictionary<string, object>>("VNCharacter");
         foreach (KeyValuePair<string, object> character in objects)
         {
-            Dictionary<string, object> characterInfo = new Dictionary<string, object>();
-            characterInfo = (Dictionary<string, object>)character.Value;
+            Dictionary<string, object> characterInfo = (Dictionary<string, object>)character.Value;
             // Values go through ToString and float.Parse, so they may come back from the save as
             // any numeric type.
             float characterPos = float.Parse(characterInfo["pos"].ToString());
@@ -455,10 +450,8 @@ public class VNUIManager : MonoBehaviour
         }
         m_VNTextBox.text = info.Get<string>("VNText");
 
-        Dictionary<string, object> ports = new Dictionary<string, object>();
-        ports = info.Get<Dictionary<string, object>>("VNPortrait");
-        Dictionary<string, object> portDict = new Dictionary<string, object>();
-        portDict = (Dictionary<string, object>)ports["portraitDictionary"];
+        Dictionary<string, object> ports = info.Get<Dictionary<string, object>>("VNPortrait");
+        Dictionary<string, object> portDict = (Dictionary<string, object>)ports["portraitDictionary"];
         foreach (KeyValuePair<string, object> port in portDict)
         {
             m_CharPortrait.Add(port.Key, (string)port.Value);
