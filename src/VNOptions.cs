@@ -60,13 +60,13 @@ public class VNOptions : MonoBehaviour {
 	
 	public void SetDefault(){
 		
-		float m_textSpdValue = 0.5f;
-		float m_BGMSoundValue = 0.75f;
-		float m_FXSoundValue = 0.75f;
+		float textSpdValue = 0.5f;
+		float BGMSoundValue = 0.75f;
+		float FXSoundValue = 0.75f;
 		
-		m_textSpdSlider.value = m_textSpdValue;
-		m_BGMSoundSlider.value = m_BGMSoundValue;
-		m_soundFXSlider.value = m_FXSoundValue;
+		m_textSpdSlider.value = textSpdValue;
+		m_BGMSoundSlider.value = BGMSoundValue;
+		m_soundFXSlider.value = FXSoundValue;
 
 
 		// Defaults choose windowed mode, but nothing is stored until SaveSettings runs.
@@ -80,8 +80,8 @@ public class VNOptions : MonoBehaviour {
 		PlayerPrefs.SetFloat ("TextSpeed", m_textSpdSlider.value);
 		// Inverts the slider into a per-letter delay factor: slider 0 gives 1.2, 0.5 gives 0.6, 1
 		// gives 0. TextScroller waits this times 0.1 seconds per character.
-		float m_textSpdValue = Mathf.Lerp(1.2f , 0.0f, m_textSpdSlider.value);
-		PlayerPrefs.SetFloat ("TextSpeedValue" , m_textSpdValue);
+		float textSpdValue = Mathf.Lerp(1.2f , 0.0f, m_textSpdSlider.value);
+		PlayerPrefs.SetFloat ("TextSpeedValue" , textSpdValue);
 		PlayerPrefs.SetFloat ("BGMVolume", m_BGMSoundSlider.value);
 		PlayerPrefs.SetFloat ("SoundVolume", m_soundFXSlider.value);
 		
